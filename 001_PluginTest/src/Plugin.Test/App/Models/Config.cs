@@ -1,0 +1,10 @@
+using System;
+
+namespace Plugin.Test.App.Models
+{
+    public class Config : IConfig
+    {
+        public bool EnableAdvancedLogging { get; set; }
+        public Guid MachineId { get; set; }
+    }
+}

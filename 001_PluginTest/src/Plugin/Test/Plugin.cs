@@ -1,0 +1,33 @@
+using Resto.Front.Api;
+using System;
+using System.Collections.Generic;
+using Plugin.Test.TestCases.RT_72;
+
+namespace Plugin.Test
+{
+    /// <summary> Точка входа плагина </summary>
+    public static class Plugin
+    {
+        /// <summary> Запуск плагина </summary>
+        /// <param name="subscriptions">
+        /// Стек задач будет вызван при отключении плагина.
+        /// Все добавленные в него задачи будут выполнены автоматически
+        /// </param>
+        public static void Run(Stack<IDisposable> subscriptions)
+        {
+            PluginContext.Operations.AddNotificationMessage("Плагин версии 0.1.79 запущен", "test");
+            subscriptions.Push(
+                PluginContext.Operations
+                    .AddButtonToPluginsMenu("Кнопка для версии 0.1.79",
+                        _ =>
+                        {
+                            PluginContext.Operations.AddNotificationMessage("Версия плагина 0.1.79", "test");
+                        }));
+        }
+
+        /// <summary> Остановка плагина </summary>
+        public static void Stop()
+        {
+        }
+    }
+}
