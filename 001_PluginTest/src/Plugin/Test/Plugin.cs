@@ -2,6 +2,8 @@ using Resto.Front.Api;
 using System;
 using System.Collections.Generic;
 using Plugin.Test.TestCases.RT_72;
+using Plugin.Test.TestCases.Examples;
+using Plugin.Test.App.Workers;
 
 namespace Plugin.Test
 {
@@ -23,6 +25,16 @@ namespace Plugin.Test
                         {
                             PluginContext.Operations.AddNotificationMessage("Версия плагина 0.1.79", "test");
                         }));
+
+            PaymentProcessorRegistrator.Run(subscriptions);
+            BillAdditionalInfo.Run(subscriptions);
+            PayEditorConfirm.Run(subscriptions);
+            UiExamples.Show(subscriptions);
+            TryEditCurrentOrderExamples.AddRandomProductButton(subscriptions);
+            TryEditCurrentOrderExamples.AddGuestButton(subscriptions);
+            TryEditCurrentOrderExamples.AddExternalDataButton(subscriptions);
+            DeliveryExamples.CatchingTransferDeliveryDrderToTimeToCookStatus(subscriptions);
+            Workers.Initialize(subscriptions);
         }
 
         /// <summary> Остановка плагина </summary>

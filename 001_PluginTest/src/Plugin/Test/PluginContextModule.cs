@@ -9,12 +9,12 @@ namespace Plugin.Test
     {
         public override void Load()
         {
-            Bind<ILog>().ToMethod(context => PluginContext.Log);
+            Bind<ILog>().ToMethod(context => Resto.Front.Api.PluginContext.Log);
             Bind<ICredentials>().ToMethod(context => PluginContext.Operations.AuthenticateByPin("YOUR_PIN"));
-            Bind<IServiceProvider>().ToMethod(context => PluginContext.Services);
-            Bind<IOperationService>().ToMethod(context => PluginContext.Operations);
-            Bind<INotificationService>().ToMethod(context => PluginContext.Notifications);
-            Bind<IPluginIntegrationService>().ToMethod(context => PluginContext.Integration);
+            Bind<IServiceProvider>().ToMethod(context => Resto.Front.Api.PluginContext.Services);
+            Bind<IOperationService>().ToMethod(context => Resto.Front.Api.PluginContext.Operations);
+            Bind<INotificationService>().ToMethod(context => Resto.Front.Api.PluginContext.Notifications);
+            Bind<IPluginIntegrationService>().ToMethod(context => Resto.Front.Api.PluginContext.Integration);
         }
     }
 }

@@ -4,7 +4,7 @@ namespace Plugin.Test.App.Extensions
 {
     public static class ExternalPosConfigExtensions
     {
-        public static IikoPosAuthenticateData ToAuthData(this Plugin.Test.App.Models.IExternalPosConfig posConfig)
+        public static IikoPosAuthenticateData ToAuthData(this global::Plugin.Test.App.Models.IExternalPosConfig posConfig)
         {
             return new IikoPosAuthenticateData
             {

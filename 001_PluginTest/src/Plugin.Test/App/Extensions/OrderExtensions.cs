@@ -1,7 +1,6 @@
 using System.Linq;
 using Resto.Front.Api.Data.Brd;
 using Resto.Front.Api.Data.Orders;
-using Plugin.Extension.Contexts;
 
 namespace Plugin.Test.App.Extensions
 {

@@ -1,12 +1,10 @@
 using System;
-using Plugin.Extension.Contexts;
 using Resto.Front.Api;
 using Serilog;
 using Resto.Front.Api.Data.Organization;
 using Resto.Front.Api.Data.Orders;
 using Resto.Front.Api.Data.Payments;
 using Resto.Front.Api.Data.Security;
-using Resto.Front.Api.Extensions;
 using Resto.Front.Api.UI;
 
 namespace Plugin.Test.App.Models

@@ -1,4 +1,3 @@
-using Plugin.Extension.Contexts;
 using System;
 using System.Linq;
 using System.Threading.Tasks;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Plugin.Extension.Contexts;
 using Plugin.Test.App.Wpf.Views;
 
 namespace Plugin.Test.TestCases.Examples

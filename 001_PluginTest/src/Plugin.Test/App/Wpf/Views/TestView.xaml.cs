@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using Plugin.Extension.Contexts;
 
 namespace Plugin.Test.App.Wpf.Views
 {
