@@ -17,16 +17,19 @@ namespace Plugin.Test.Tests
         [Theory]
         [InlineData(true, 350)]
         [InlineData(false, 100)]
-        public void TestPaymentAsksForTheExactSum(bool answer, decimal expectedSum)
+        [InlineData(null, 100)]
+        public void TestPaymentAsksForTheExactSum(bool? answer, decimal expectedSum)
         {
             using (var plugin = new RunningPlugin(new Product { Name = "Пицца", Price = 350m }))
             {
-                plugin.Host.Cashier.Answers.Enqueue(answer);
+                if (answer.HasValue)
+                    plugin.Host.Cashier.Answers.Enqueue(answer.Value);
 
                 var payment = plugin.Host.AddPayment(OrderOf(plugin), "TESTP", 100m);
 
                 Assert.Equal("Добавить с точной суммой?", plugin.Host.Cashier.Questions.Single());
                 Assert.Equal(expectedSum, payment.Sum);
+                Assert.Equal(answer == null, plugin.Host.Log.Contains("Failed to showing popup"));
             }
         }
 
