@@ -1,10 +1,11 @@
 using Awesome.Iiko.Pos.Models;
+using Plugin.Test.App.Models;
 
 namespace Plugin.Test.App.Extensions
 {
     public static class ExternalPosConfigExtensions
     {
-        public static IikoPosAuthenticateData ToAuthData(this global::Plugin.Test.App.Models.IExternalPosConfig posConfig)
+        public static IikoPosAuthenticateData ToAuthData(this IExternalPosConfig posConfig)
         {
             return new IikoPosAuthenticateData
             {
