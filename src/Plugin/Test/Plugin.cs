@@ -33,7 +33,7 @@ namespace Plugin.Test
             TryEditCurrentOrderExamples.AddRandomProductButton(subscriptions);
             TryEditCurrentOrderExamples.AddGuestButton(subscriptions);
             TryEditCurrentOrderExamples.AddExternalDataButton(subscriptions);
-            DeliveryExamples.CatchingTransferDeliveryDrderToTimeToCookStatus(subscriptions);
+            DeliveryExamples.CatchingTransferDeliveryOrderToTimeToCookStatus(subscriptions);
             Workers.Initialize(subscriptions);
         }
 

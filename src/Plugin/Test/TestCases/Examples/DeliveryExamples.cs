@@ -7,7 +7,7 @@ namespace Plugin.Test.TestCases.Examples
 {
     public static class DeliveryExamples
     {
-        public static void CatchingTransferDeliveryDrderToTimeToCookStatus(Stack<IDisposable> subscriptions)
+        public static void CatchingTransferDeliveryOrderToTimeToCookStatus(Stack<IDisposable> subscriptions)
         {
             subscriptions.Push(PluginContext.Notifications.DeliveryOrderChanged
                 .Select(item => item.Entity)

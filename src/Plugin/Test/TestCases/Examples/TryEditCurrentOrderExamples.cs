@@ -41,7 +41,7 @@ namespace Plugin.Test.TestCases.Examples
                 "Добавить рандомный параметр", AddExternalData));
 
             subscriptions.Push(PluginContext.Operations.AddButtonToOrderEditScreen(
-                "Посмотреть рандомный параметр", _ => { GetExternalDataFromCurrentOrder(_.Item1); }));
+                "Посмотреть рандомный параметр", arg => { GetExternalDataFromCurrentOrder(arg.Item1); }));
         }
 
         /// <summary>
@@ -172,8 +172,8 @@ namespace Plugin.Test.TestCases.Examples
         /// <param name="order"></param>
         private static void GetExternalDataFromCurrentOrder(IOrder order)
         {
-            var pr = PluginContext.Operations.TryGetOrderExternalDataByKey(order, "key");
-            PluginContext.Operations.AddNotificationMessage(pr, "Тестовый плагин", null);
+            var externalData = PluginContext.Operations.TryGetOrderExternalDataByKey(order, "key");
+            PluginContext.Operations.AddNotificationMessage(externalData, "Тестовый плагин", null);
         }
     }
 }
